@@ -131,7 +131,11 @@ namespace NKnobMan
         }
 
         [DataMember]
-        public IList<Layer> Layers => _layers.AsReadOnly();
+        public IList<Layer> Layers
+        {
+            get => _layers.AsReadOnly();
+            private set { }
+        }
 
         public Layer CurrentLayer
         {
@@ -175,9 +179,11 @@ namespace NKnobMan
         public static bool IsValid(IntPtr handle)
         {
             var valid = false;
+            uint processId;
+            Win32.GetWindowThreadProcessId(handle, out processId);
             var processesByName = Process.GetProcessesByName("KnobMan");
             foreach (var process in processesByName)
-                if (process.MainWindowHandle.Equals(handle))
+                if (process.Id == processId)
                 {
                     valid = true;
                     break;
@@ -190,14 +196,14 @@ namespace NKnobMan
         public Layer AddLayer()
         {
             NativeSetText("KnobManCtl:AddLayer");
-            InitLayers();
+            Reset();
             return CurrentLayer;
         }
 
         public Layer DuplicateLayer()
         {
             NativeSetText("KnobManCtl:DupLayer");
-            InitLayers();
+            Reset();
             return CurrentLayer;
         }
 
@@ -205,7 +211,7 @@ namespace NKnobMan
         public void RemoveCurrentLayer()
         {
             NativeSetText("KnobManCtl:DelLayer");
-            InitLayers();
+            Reset();
         }
 
         public void OpenFile(string fileName)

@@ -11,7 +11,7 @@ namespace NKnobMan.Monochrome
 
                 return;
             }
-            MessageBox.Show(KnobMan.Default, "Change to Monochrome", "Monochrome");
+            MessageBox.Show("Change to Monochrome", "Monochrome");
             foreach (Layer l in KnobMan.Default.Layers)
             {
                 l.Colors.Saturation.From = -100;
@@ -19,7 +19,7 @@ namespace NKnobMan.Monochrome
 
             }
 
-            MessageBox.Show(KnobMan.Default, "Completed", "Monochrome");
+            MessageBox.Show("Completed", "Monochrome");
         }
     }
 }
