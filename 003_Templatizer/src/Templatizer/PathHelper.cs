@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.IO;
 using System.Text;
 
 namespace NKnobMan.Templatizer
@@ -9,8 +10,8 @@ namespace NKnobMan.Templatizer
 	{
 		public static string RelativePath(string absolutePath, string relativeTo)
 		{
-			string[] absoluteDirectories = absolutePath.Split('\\');
-			string[] relativeDirectories = relativeTo.Split('\\');
+			string[] absoluteDirectories = absolutePath.Split(Path.DirectorySeparatorChar);
+			string[] relativeDirectories = relativeTo.Split(Path.DirectorySeparatorChar);
 
 			//Get the shortest of the two paths
 			int length = absoluteDirectories.Length < relativeDirectories.Length ? absoluteDirectories.Length : relativeDirectories.Length;
@@ -38,11 +39,11 @@ namespace NKnobMan.Templatizer
 			//Add on the ..
 			for (index = lastCommonRoot + 1; index < absoluteDirectories.Length; index++)
 				if (absoluteDirectories[index].Length > 0)
-					relativePath.Append("..\\");
+					relativePath.Append(".." + Path.DirectorySeparatorChar);
 
 			//Add on the folders
 			for (index = lastCommonRoot + 1; index < relativeDirectories.Length - 1; index++)
-				relativePath.Append(relativeDirectories[index] + "\\");
+				relativePath.Append(relativeDirectories[index] + Path.DirectorySeparatorChar);
 			relativePath.Append(relativeDirectories[relativeDirectories.Length - 1]);
 
 			return relativePath.ToString();

@@ -156,6 +156,9 @@ namespace NKnobMan.Templatizer
         private void _knobTemplate_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             UpdateSavedState(false);
+            bindingSourceKnobTemplate.ResetBindings(false);
+            if (e.PropertyName == "KnobInputPath")
+                templateIterationBindingSource.ResetBindings(false);
         }
 
         private void InitializeFromKnobMan()
@@ -178,8 +181,8 @@ namespace NKnobMan.Templatizer
             previewDataGridViewTextBoxColumn.DataSource = KnobTemplateController.GetPreviewMouseEventItems();
             comboBoxOutputAlignement.DataSource = KnobTemplateController.GetKnobOutputAlignement();
             operationDataGridViewTextBoxColumn.DataSource = KnobTemplateController.GetTemplateOperationItems();
-            templateIterationBindingSource.DataSource = this.bindingSourceKnobTemplate;
-            templateIterationBindingSource.DataMember = "Iterations";
+            templateIterationBindingSource.DataMember = "";
+            templateIterationBindingSource.DataSource = _knobTemplate.Iterations;
         }
 
         /// <summary>
@@ -1010,7 +1013,7 @@ namespace NKnobMan.Templatizer
             // 
             this.comboBoxOutputAlignement.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxOutputAlignement.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this.bindingSourceKnobTemplate, "OutputAlignement", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.comboBoxOutputAlignement.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.bindingSourceKnobTemplate, "OutputAlignement", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.comboBoxOutputAlignement.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxOutputAlignement.FormattingEnabled = true;
             this.comboBoxOutputAlignement.Location = new System.Drawing.Point(101, 82);
