@@ -36,10 +36,11 @@ namespace NKnobMan.Templatizer
 			set { SetProperty(ref _templateName, value, "TemplateName"); }
 		}
 
+		/// <summary>The knob file the template applies to (an empty path is none)</summary>
 		public string KnobInputPath
 		{
 			get { return _knobInputPath; }
-			set { SetProperty(ref _knobInputPath, value, "KnobInputPath"); }
+			set { SetProperty(ref _knobInputPath, String.IsNullOrEmpty(value) ? null : value, "KnobInputPath"); }
 		}
 
 		/// <summary>The *.knobx file of the template, null until saved</summary>
@@ -49,10 +50,11 @@ namespace NKnobMan.Templatizer
 			set { SetProperty(ref _filePath, value, "FilePath"); }
 		}
 
+		/// <summary>The folder chosen for the output (an empty path is none)</summary>
 		public string OutputPath
 		{
 			get { return _outputPath; }
-			set { SetProperty(ref _outputPath, value, "OutputPath"); }
+			set { SetProperty(ref _outputPath, String.IsNullOrEmpty(value) ? null : value, "OutputPath"); }
 		}
 
 		public bool UseKnobInputPathAsOutputPath
@@ -67,8 +69,8 @@ namespace NKnobMan.Templatizer
 			get
 			{
 				if (UseKnobInputPathAsOutputPath)
-					return String.IsNullOrEmpty(KnobInputPath) ? null : Path.GetDirectoryName(KnobInputPath);
-				if (String.IsNullOrEmpty(OutputPath))
+					return KnobInputPath == null ? null : Path.GetDirectoryName(KnobInputPath);
+				if (OutputPath == null)
 					return null;
 				return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(FilePath ?? KnobInputPath ?? "."), OutputPath));
 			}
@@ -239,7 +241,7 @@ namespace NKnobMan.Templatizer
 		/// <summary>A path relative to the template's folder (kept absolute when they have no common base)</summary>
 		private static string ToRelativePath(string folder, string path)
 		{
-			if (String.IsNullOrEmpty(path))
+			if (path == null)
 				return null;
 			try
 			{
