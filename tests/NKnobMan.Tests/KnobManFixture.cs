@@ -50,8 +50,8 @@ namespace NKnobMan.Tests
             return fileName;
         }
 
-        /// <summary>Closes the message boxes a call shows, and gives their captions</summary>
-        public static string[] CloseMessageBoxes(Action action)
+        /// <summary>Closes the windows (message boxes too) a call shows, and gives their captions</summary>
+        public static string[] CloseWindows(Action action)
         {
             var texts = new System.Collections.Generic.List<string>();
             using (var timer = new Timer { Interval = 200 })
@@ -59,7 +59,7 @@ namespace NKnobMan.Tests
                 timer.Tick += (sender, e) =>
                 {
                     foreach (Form form in Application.OpenForms)
-                        if (form.Modal)
+                        if (form.Visible)
                         {
                             texts.Add(form.Text);
                             form.Close();

@@ -18,7 +18,7 @@ namespace NKnobMan.Tests
             _fixture.OpenKnob("Prefs.Layers=3", "Layer2.Saturation1=40");
             var main = System.Reflection.Assembly.Load("NKnobMan.Monochrome").EntryPoint;
 
-            var boxes = KnobManFixture.CloseMessageBoxes(() => main.Invoke(null, new object[] { new string[0] }));
+            var boxes = KnobManFixture.CloseWindows(() => main.Invoke(null, new object[] { new string[0] }));
 
             Assert.Equal(new[] { "Monochrome", "Monochrome" }, boxes);
             foreach (var layer in new KnobMan(_fixture.Handle).Layers)

@@ -192,7 +192,7 @@ namespace NKnobMan.Templatizer
 			new XElement("KnobTemplate",
 				new XAttribute("TemplateName", TemplateName),
 				new XAttribute("KnobInputPath", ToRelativePath(folder, KnobInputPath) ?? ""),
-				new XAttribute("OutputPath", ToRelativePath(folder, OutputPath == null ? null : OutputPath + Path.DirectorySeparatorChar) ?? ""),
+				new XAttribute("OutputPath", ToRelativeFolder(folder, OutputPath) ?? ""),
 				new XAttribute("UseKnobInputPathAsOutputPath", UseKnobInputPathAsOutputPath),
 				new XAttribute("SaveIntermediateKnobs", SaveIntermediateKnobs),
 				new XAttribute("OutputAlignement", OutputAlignement),
@@ -251,6 +251,14 @@ namespace NKnobMan.Templatizer
 			{
 				return path;
 			}
+		}
+
+		private static string ToRelativeFolder(string folder, string path)
+		{
+			if (path == null)
+				return null;
+			string relative = ToRelativePath(folder, path + Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
+			return relative.Length == 0 ? "." : relative;
 		}
 
 		private static string ToAbsolutePath(string folder, string path)
