@@ -817,7 +817,10 @@ namespace NKnobMan.Templatizer
 
         private void showHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://nknobman.example", null);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "http://nknobman.example");
+            else
+                System.Diagnostics.Process.Start("http://nknobman.example", null);
         }
 
 
