@@ -305,6 +305,7 @@ namespace NKnobMan.Templatizer
                 if (position == 0)
                     return;
 
+                dataGridViewTemplateIteration.CurrentCell = null;
                 templateIterationBindingSource.RaiseListChangedEvents = false;
 
                 var currentItem = (TemplateIteration)templateIterationBindingSource.Current;
@@ -326,6 +327,7 @@ namespace NKnobMan.Templatizer
                 if (position == templateIterationBindingSource.Count - 1)
                     return;
 
+                dataGridViewTemplateIteration.CurrentCell = null;
                 templateIterationBindingSource.RaiseListChangedEvents = false;
 
                 var currentItem = (TemplateIteration)templateIterationBindingSource.Current;
@@ -480,6 +482,7 @@ namespace NKnobMan.Templatizer
                 }
                 if (cancel)
                 {
+                    dataGridViewTemplateIteration.CurrentCell = null;
                     templateIterationBindingSource.RemoveAt(rowToDelete.Index);
                 }
             }
