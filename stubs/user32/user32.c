@@ -8,6 +8,7 @@
 #include <dirent.h>
 #include <dlfcn.h>
 #include <netinet/in.h>
+#include <signal.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -101,8 +102,17 @@ int EnumWindows(int (*enumFunc)(void *, void *), void *lParam)
         return 1;
     while ((entry = readdir(dir)) != NULL)
     {
-        long handle = strtol(entry->d_name, NULL, 10);
-        if (handle > 0 && !enumFunc((void *)(intptr_t)handle, lParam))
+        /* A window whose process is gone (a stand-in that was killed) is left out */
+        char path[8192];
+        long handle = strtol(entry->d_name, NULL, 10), pid = 0;
+        FILE *file;
+        snprintf(path, sizeof(path), "%s/%s", folder, entry->d_name);
+        if (handle <= 0 || (file = fopen(path, "r")) == NULL)
+            continue;
+        if (fscanf(file, "%ld", &pid) != 1)
+            pid = 0;
+        fclose(file);
+        if (pid > 0 && kill((pid_t)pid, 0) == 0 && !enumFunc((void *)(intptr_t)handle, lParam))
             break;
     }
     closedir(dir);
