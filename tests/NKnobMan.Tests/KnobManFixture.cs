@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,8 +45,7 @@ namespace NKnobMan.Tests
         public string OpenKnob(params string[] values)
         {
             var fileName = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".knob");
-            File.WriteAllLines(fileName, new[] { "KM" }, System.Text.Encoding.ASCII);
-            File.AppendAllLines(fileName, values);
+            File.WriteAllLines(fileName, new[] { "KM" }.Concat(values));
             KnobMan.Default.OpenFile(fileName);
             return fileName;
         }
