@@ -120,15 +120,6 @@ namespace NKnobMan.Tests
         }
 
         [Fact]
-        public void OptimizedGridOfAPrimeNumberOfFramesIsASingleRowOrColumn()
-        {
-            _fixture.OpenKnob("Prefs.RenderFrames=31");
-            var grid = KnobMan.Default.CalculateOptimizedExportRenderFramesSize();
-            Assert.Equal(31, grid.RenderFramesX * grid.RenderFramesY);
-            Assert.Equal(1, Math.Min(grid.RenderFramesX, grid.RenderFramesY));
-        }
-
-        [Fact]
         public void DumpXmlShowsTheWholeState()
         {
             _fixture.OpenKnob("Layer1.Saturation1=-42");

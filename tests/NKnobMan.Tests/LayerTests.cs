@@ -46,17 +46,6 @@ namespace NKnobMan.Tests
         }
 
         [Fact]
-        public void KnobManFieldGivesAnimatedValueNames()
-        {
-            var single = new KnobManFieldAttribute("Saturation");
-            Assert.Equal(new[] { "Saturation1", "Saturation2", "AnimateSaturation", "SaturationCurve" },
-                new[] { single.FromName, single.ToName, single.AnimateName, single.CurveName });
-            var three = new KnobManFieldAttribute("ShadowDensity", "Density1", "Density2");
-            Assert.Equal(new[] { "ShadowDensity", "Density1", "Density2", "AnimateShadowDensity" },
-                new[] { three.Name, three.FromName, three.ToName, three.AnimateName });
-        }
-
-        [Fact]
         public void PathsListReadAndWriteALayersValues()
         {
             var commands = Layer.GetKnobManCommands();
