@@ -38,10 +38,11 @@ namespace NKnobMan.Tests
 
             var values = SavedValues();
             Assert.Subset(values.ToHashSet(), new[] {
-                "Layer1.Saturation1=-100", "Layer1.Saturation2=-50", "Layer1.AnimateSaturation=True", "Layer1.SaturationCurve=2",
+                "Layer1.Saturation1=-100", "Layer1.Saturation2=-50", "Layer1.AnimateSaturation=1", "Layer1.SaturationCurve=2",
                 "Layer1.ShadowDensity2=7", "Layer1.LightDirI1=90", "Layer1.SpecDensity1=3", "Layer1.MaskStart1=1.5", "Layer1.Color=66051" }.ToHashSet());
             var fresh = new KnobMan(_fixture.Handle).Layers[0];
             Assert.Equal(-50, fresh.Colors.Saturation.To);
+            Assert.True(fresh.Colors.Saturation.Animate);
             Assert.Equal(System.Drawing.Color.FromArgb(255, 1, 2, 3), fresh.Primitive.Color);
         }
 
@@ -61,7 +62,7 @@ namespace NKnobMan.Tests
             layer.SetValueFromPath("Colors/Brightness/To", "-20");
             layer.SetValueFromPath("Lighting/DropShadow/Offset/From", "2.5");
             layer.SetValueFromPath("Mask/UseMask", "True");
-            Assert.Subset(SavedValues().ToHashSet(), new[] { "Layer2.Brightness2=-20", "Layer2.ShadowOffset1=2.5", "Layer2.UseMask=True" }.ToHashSet());
+            Assert.Subset(SavedValues().ToHashSet(), new[] { "Layer2.Brightness2=-20", "Layer2.ShadowOffset1=2.5", "Layer2.UseMask=1" }.ToHashSet());
             Assert.Throws<System.ArgumentException>(() => layer.GetValueFromPath("Colors/Brightness/Nothing"));
         }
     }

@@ -183,7 +183,7 @@ namespace NKnobMan
             Win32.GetWindowThreadProcessId(handle, out processId);
             var processesByName = Process.GetProcessesByName("KnobMan");
             foreach (var process in processesByName)
-                if (process.Id == processId)
+                if (process.MainWindowHandle.Equals(handle) || process.MainWindowHandle == IntPtr.Zero && process.Id == processId)
                 {
                     valid = true;
                     break;
@@ -456,6 +456,10 @@ namespace NKnobMan
             {
                 var c = (Color)(object)value;
                 stringValue = ((c.R << 16) + (c.G << 8) + c.B).ToString();
+            }
+            else if (typeof(T) == typeof(bool))
+            {
+                stringValue = (bool)(object)value ? "1" : "0";
             }
             else
             {
