@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using NKnobMan.Templatizer;
 using Xunit;
 
@@ -36,6 +38,33 @@ namespace NKnobMan.Tests
             foreach (var operation in operations)
                 iteration.Operations.Add(operation);
             return iteration;
+        }
+
+        /// <summary>The main window, as Program opens it, on a template of three iterations over a 2-layer knob, opened from the recent files</summary>
+        private TemplatizerForm OpenTemplate(out string fileName)
+        {
+            var knob = _fixture.OpenKnob("Prefs.Layers=2");
+            fileName = Path.Combine(_fixture.Folder, Guid.NewGuid().ToString("N") + ".knobx");
+            File.WriteAllText(fileName, "<KnobTemplate TemplateName=\"hz\" KnobInputPath=\"" + Path.GetFileName(knob) + "\" OutputPath=\"\" UseKnobInputPathAsOutputPath=\"false\" SaveIntermediateKnobs=\"false\" OutputAlignement=\"Horizontal\">" +
+                "<Iteration Name=\"Base\" Input=\"Original\" Preview=\"Normal\"><Operation Layer=\"2\" Operation=\"Colors/Brightness/From\" Value=\"30\" /></Iteration>" +
+                "<Iteration Name=\"Next\" Input=\"Previous\" Preview=\"MouseHover\"><Operation Layer=\"1\" Operation=\"Colors/Saturation/To\" Value=\"-50\" /></Iteration>" +
+                "<Iteration Name=\"Fresh\" Input=\"Original\" Preview=\"MouseClick\"><Operation Layer=\"0\" Operation=\"Mask/Gradation\" Value=\"3\" /></Iteration></KnobTemplate>");
+            var form = new TemplatizerForm();
+            form.Show();
+            form.MruClickedHandler(1, fileName);
+            Application.DoEvents();
+            return form;
+        }
+
+        private static T Member<T>(TemplatizerForm form, string name)
+        {
+            return (T)typeof(TemplatizerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static string[] Describe(KnobTemplate template)
+        {
+            return template.Iterations.SelectMany(i => new[] { i.Name + " " + i.Input + " " + i.Preview }
+                .Concat(i.Operations.Select(o => (int)o.Layer + " " + o.Operation + " " + o.Value))).ToArray();
         }
 
         [Fact]
@@ -151,14 +180,85 @@ namespace NKnobMan.Tests
             Assert.Equal(new object[] { "Round", knob, output, false, true, OutputAlignement.Optimized, fileName, output },
                 new object[] { loaded.TemplateName, loaded.KnobInputPath, loaded.OutputPath, loaded.UseKnobInputPathAsOutputPath,
                     loaded.SaveIntermediateKnobs, loaded.OutputAlignement, loaded.FilePath, loaded.AbsoluteOutputPath });
-            Func<KnobTemplate, string[]> describe = t => t.Iterations.SelectMany(i => new[] { i.Name + " " + i.Input + " " + i.Preview }
-                .Concat(i.Operations.Select(o => (int)o.Layer + " " + o.Operation + " " + o.Value))).ToArray();
-            Assert.Equal(describe(template), describe(loaded));
+            Assert.Equal(Describe(template), Describe(loaded));
 
             template.OutputPath = Path.GetDirectoryName(fileName);
             template.Save(fileName);
             loaded.Load(fileName);
             Assert.Equal(template.OutputPath, loaded.OutputPath);
+        }
+
+        [Fact]
+        public void OnlyAPickInTheGridsChangesAnOperation()
+        {
+            string fileName;
+            using (var form = OpenTemplate(out fileName))
+            {
+                var template = Member<KnobTemplate>(form, "_knobTemplate");
+                var iterations = Member<DataGridView>(form, "dataGridViewTemplateIteration");
+                var operations = Member<DataGridView>(form, "dataGridViewTemplateOperation");
+                var saved = new KnobTemplate();
+                saved.Load(fileName);
+                var before = Describe(saved);
+                foreach (var row in new[] { 1, 2, 0, 1, 0 })
+                    for (var column = 0; column < 3; column++)
+                    {
+                        iterations.CurrentCell = iterations.Rows[row].Cells[column];
+                        operations.CurrentCell = operations.Rows[0].Cells[column];
+                    }
+                Assert.Equal(before, Describe(template));
+
+                // a pick fills in KnobMan's value
+                operations.CurrentCell = operations.Rows[0].Cells[0];
+                ((ComboBox)operations.EditingControl).SelectedItem = (LayerEnum)1;
+                iterations.CurrentCell = iterations.Rows[1].Cells[0];
+                Assert.Equal("1 Colors/Brightness/From 0", Describe(template)[1]);
+                Assert.Equal(before.Skip(2), Describe(template).Skip(2));
+            }
+        }
+
+        [Fact]
+        public void OutputAlignementChosenInTheComboIsTakenAtOnce()
+        {
+            string fileName;
+            using (var form = OpenTemplate(out fileName))
+            {
+                Member<ComboBox>(form, "comboBoxOutputAlignement").SelectedItem = OutputAlignement.Vertical;
+                Assert.EndsWith("*", form.Text);
+                Member<ToolStripMenuItem>(form, "saveTemplateToolStripMenuItem").PerformClick();
+                Assert.Contains("OutputAlignement=\"Vertical\"", File.ReadAllText(fileName));
+            }
+        }
+
+        [Fact]
+        public void IterationNameThatTheLastOneHasIsRefused()
+        {
+            string fileName;
+            using (var form = OpenTemplate(out fileName))
+            {
+                var iterations = Member<DataGridView>(form, "dataGridViewTemplateIteration");
+                iterations.CurrentCell = iterations.Rows[0].Cells[0];
+                iterations.BeginEdit(true);
+                iterations.EditingControl.Text = "Fresh";
+                iterations.CurrentCell = iterations.Rows[1].Cells[0];
+                Assert.Equal("Base", Member<KnobTemplate>(form, "_knobTemplate").Iterations[0].Name);
+                Assert.StartsWith("Iteration name must be unique", Member<ToolStripStatusLabel>(form, "toolStripStatusLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void TypedOutputFolderIsSavedFromTheTemplatesFolder()
+        {
+            string fileName;
+            using (var form = OpenTemplate(out fileName))
+            {
+                var output = Member<TextBox>(form, "textBoxKnobOutputPath");
+                output.Text = "out";
+                output.DataBindings[0].WriteValue();
+                Member<ToolStripMenuItem>(form, "saveTemplateToolStripMenuItem").PerformClick();
+                form.MruClickedHandler(1, fileName);
+                Assert.Equal(Path.Combine(_fixture.Folder, "out"), Member<KnobTemplate>(form, "_knobTemplate").AbsoluteOutputPath);
+            }
         }
 
         [Fact]

@@ -192,7 +192,7 @@ namespace NKnobMan.Templatizer
 			new XElement("KnobTemplate",
 				new XAttribute("TemplateName", TemplateName),
 				new XAttribute("KnobInputPath", ToRelativePath(folder, KnobInputPath) ?? ""),
-				new XAttribute("OutputPath", ToRelativeFolder(folder, OutputPath) ?? ""),
+				new XAttribute("OutputPath", ToRelativeFolder(folder, OutputPath == null ? null : Path.Combine(Path.GetDirectoryName(FilePath ?? KnobInputPath ?? "."), OutputPath)) ?? ""),
 				new XAttribute("UseKnobInputPathAsOutputPath", UseKnobInputPathAsOutputPath),
 				new XAttribute("SaveIntermediateKnobs", SaveIntermediateKnobs),
 				new XAttribute("OutputAlignement", OutputAlignement),

@@ -242,6 +242,9 @@ namespace NKnobMan.Templatizer
         private void ChangeBindingToTemplateOperations(object newDataSource)
         {
             bindingSourceTemplateOperationsDataSourceChanging = true;
+            // Mono keeps the row and the editing control of the list before: leave them first
+            bindingSourceTemplateOperations.Position = 0;
+            dataGridViewTemplateOperation.CurrentCell = null;
             bindingSourceTemplateOperations.DataSource = newDataSource;
             bindingSourceTemplateOperationsDataSourceChanging = false;
         }
@@ -279,6 +282,12 @@ namespace NKnobMan.Templatizer
             {
                 _knobTemplate.OutputPath = folderBrowserDialogOutputPath.SelectedPath;
             }
+        }
+
+        private void comboBoxOutputAlignement_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // ComboBox has no SelectedItemChanged event for the binding to take the choice at once
+            comboBoxOutputAlignement.DataBindings["SelectedItem"].WriteValue();
         }
         #endregion
 
@@ -355,7 +364,7 @@ namespace NKnobMan.Templatizer
                 {
                     foreach (DataGridViewRow row in dataGridViewTemplateIteration.Rows)
                     {
-                        if (row.Index != e.RowIndex && row.Index < dataGridViewTemplateIteration.Rows.Count - 1)
+                        if (row.Index != e.RowIndex && !row.IsNewRow)
                         {
                             if (row.Cells[0].FormattedValue.Equals(e.FormattedValue))
                             {
@@ -448,13 +457,23 @@ namespace NKnobMan.Templatizer
             {
                 LayerEnum layerEnum = (LayerEnum)dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[0].Value;
                 string xpath = (string)dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[1].Value;
-                if (layerEnum != 0 && !String.IsNullOrEmpty(xpath))
+                if (layerEnum != 0 && !String.IsNullOrEmpty(xpath) && !Equals(dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[e.ColumnIndex].Value, dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag))
                 {
                     int layerIndex = (int)layerEnum - 1;
                     string value = KnobMan.Layers[layerIndex].GetValueFromPath(xpath);
                     dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[2].Value = value;
                 }
             }
+        }
+
+        private void dataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            // Mono's combo shows the item last picked in its list, and commits it when the cell is left:
+            // show the cell's own value, and keep it (Tag) to tell a new pick from it
+            DataGridViewCell cell = ((DataGridView)sender).CurrentCell;
+            cell.Tag = cell.Value;
+            if (e.Control is ComboBox)
+                ((ComboBox)e.Control).SelectedItem = cell.Value;
         }
 
         private void dataGridViewTemplateOperation_CurrentCellDirtyStateChanged(object sender, EventArgs e)
@@ -1026,6 +1045,7 @@ namespace NKnobMan.Templatizer
             this.comboBoxOutputAlignement.Name = "comboBoxOutputAlignement";
             this.comboBoxOutputAlignement.Size = new System.Drawing.Size(220, 21);
             this.comboBoxOutputAlignement.TabIndex = 14;
+            this.comboBoxOutputAlignement.SelectedIndexChanged += new System.EventHandler(this.comboBoxOutputAlignement_SelectedIndexChanged);
             // 
             // bindingSourceKnobTemplate
             // 
@@ -1320,6 +1340,7 @@ namespace NKnobMan.Templatizer
             this.dataGridViewTemplateIteration.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewTemplateIteration_CellValidated);
             this.dataGridViewTemplateIteration.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridViewTemplateIteration_CellValidating);
             this.dataGridViewTemplateIteration.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewTemplateIteration_DataError);
+            this.dataGridViewTemplateIteration.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dataGridView_EditingControlShowing);
             this.dataGridViewTemplateIteration.SelectionChanged += new System.EventHandler(this.dataGridViewTemplateIteration_SelectionChanged);
             // 
             // nameDataGridViewTextBoxColumn
@@ -1519,6 +1540,7 @@ namespace NKnobMan.Templatizer
             this.dataGridViewTemplateOperation.TabIndex = 0;
             this.dataGridViewTemplateOperation.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewTemplateOperation_CellValueChanged);
             this.dataGridViewTemplateOperation.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataGridViewTemplateOperation_CurrentCellDirtyStateChanged);
+            this.dataGridViewTemplateOperation.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dataGridView_EditingControlShowing);
             this.dataGridViewTemplateOperation.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewTemplateOperation_DataError);
             // 
             // groupBoxIterations
