@@ -46,7 +46,7 @@ namespace NKnobMan.Tests
             var knob = _fixture.OpenKnob("Prefs.Layers=2");
             fileName = Path.Combine(_fixture.Folder, Guid.NewGuid().ToString("N") + ".knobx");
             File.WriteAllText(fileName, "<KnobTemplate TemplateName=\"hz\" KnobInputPath=\"" + Path.GetFileName(knob) + "\" OutputPath=\"\" UseKnobInputPathAsOutputPath=\"false\" SaveIntermediateKnobs=\"false\" OutputAlignement=\"Horizontal\">" +
-                "<Iteration Name=\"Base\" Input=\"Original\" Preview=\"Normal\"><Operation Layer=\"2\" Operation=\"Colors/Brightness/From\" Value=\"30\" /></Iteration>" +
+                "<Iteration Name=\"Base\" Input=\"Original\" Preview=\"Normal\"><Operation Layer=\"2\" Operation=\"Colors/Brightness/From\" Value=\"30\" /><Operation Layer=\"1\" Operation=\"Colors/Brightness/To\" Value=\"15\" /></Iteration>" +
                 "<Iteration Name=\"Next\" Input=\"Previous\" Preview=\"MouseHover\"><Operation Layer=\"1\" Operation=\"Colors/Saturation/To\" Value=\"-50\" /></Iteration>" +
                 "<Iteration Name=\"Fresh\" Input=\"Original\" Preview=\"MouseClick\"><Operation Layer=\"0\" Operation=\"Mask/Gradation\" Value=\"3\" /></Iteration></KnobTemplate>");
             var form = new TemplatizerForm();
@@ -214,6 +214,21 @@ namespace NKnobMan.Tests
                 iterations.CurrentCell = iterations.Rows[1].Cells[0];
                 Assert.Equal("1 Colors/Brightness/From 0", Describe(template)[1]);
                 Assert.Equal(before.Skip(2), Describe(template).Skip(2));
+            }
+        }
+
+        [Fact]
+        public void DeletingAnOperationThatIsBeingEditedLeavesTheOthers()
+        {
+            string fileName;
+            using (var form = OpenTemplate(out fileName))
+            {
+                var operations = Member<DataGridView>(form, "dataGridViewTemplateOperation");
+                operations.CurrentCell = operations.Rows[0].Cells[2];
+                Member<ToolStripButton>(form, "bindingNavigatorDeleteItem1").PerformClick();
+                operations.CurrentCell = operations.Rows[0].Cells[0];
+                Assert.Equal(new[] { "Base Original Normal", "1 Colors/Brightness/To 15", "Next Previous MouseHover" },
+                    Describe(Member<KnobTemplate>(form, "_knobTemplate")).Take(3));
             }
         }
 

@@ -507,6 +507,16 @@ namespace NKnobMan.Templatizer
             }
         }
 
+        private void bindingNavigatorDeleteItem1_Click(object sender, EventArgs e)
+        {
+            DataGridViewRow rowToDelete = dataGridViewTemplateOperation.CurrentRow;
+            if (rowToDelete != null)
+            {
+                dataGridViewTemplateOperation.CurrentCell = null;
+                bindingSourceTemplateOperations.RemoveAt(rowToDelete.Index);
+            }
+        }
+
         private void buttonGenerate_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show(this, "Are you sure?", "NKnobMan Templatizer Generate", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
@@ -1460,7 +1470,7 @@ namespace NKnobMan.Templatizer
             this.bindingNavigatorOperations.AddNewItem = this.bindingNavigatorAddNewItem1;
             this.bindingNavigatorOperations.BindingSource = this.bindingSourceTemplateOperations;
             this.bindingNavigatorOperations.CountItem = null;
-            this.bindingNavigatorOperations.DeleteItem = this.bindingNavigatorDeleteItem1;
+            this.bindingNavigatorOperations.DeleteItem = null;
             this.bindingNavigatorOperations.Dock = System.Windows.Forms.DockStyle.None;
             this.bindingNavigatorOperations.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.bindingNavigatorOperations.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -1499,6 +1509,7 @@ namespace NKnobMan.Templatizer
             this.bindingNavigatorDeleteItem1.RightToLeftAutoMirrorImage = true;
             this.bindingNavigatorDeleteItem1.Size = new System.Drawing.Size(23, 22);
             this.bindingNavigatorDeleteItem1.Text = "Delete";
+            this.bindingNavigatorDeleteItem1.Click += new System.EventHandler(this.bindingNavigatorDeleteItem1_Click);
             // 
             // toolStripContainerOperations
             // 
