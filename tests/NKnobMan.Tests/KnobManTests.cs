@@ -57,6 +57,8 @@ namespace NKnobMan.Tests
             var fresh = new KnobMan(_fixture.Handle);
             Assert.Equal(new[] { 1, 12, 3, 40, 30, 1 }, new[] { fresh.PrefsLayers, fresh.PrefsRenderFrames, fresh.PrefsPreviewFrames, fresh.PrefsOutputSizeX, fresh.PrefsOutputSizeY, fresh.PrefsAlign });
             Assert.Equal(Color.FromArgb(255, 255, 0, 0), fresh.PrefsBackColor);
+            _fixture.OpenKnob("Prefs.BgColor=many");
+            Assert.Equal(Color.Black.ToArgb(), KnobMan.Default.PrefsBackColor.ToArgb());
         }
 
         [Fact]
@@ -117,6 +119,10 @@ namespace NKnobMan.Tests
             KnobMan.Default.ExportOptimizedImage(fileName);
             using (var image = new Bitmap(fileName))
                 Assert.Equal(new Size(60, 100), image.Size);
+
+            _fixture.OpenKnob("Prefs.RenderFrames=3", "Prefs.OutputSizeX=200", "Prefs.OutputSizeY=10");
+            grid = KnobMan.Default.CalculateOptimizedExportRenderFramesSize();
+            Assert.Equal(new[] { 1, 3, 200, 30 }, new[] { grid.RenderFramesX, grid.RenderFramesY, grid.TotalWidth, grid.TotalHeight });
         }
 
         [Fact]

@@ -14,8 +14,8 @@ namespace NKnobMan
             Win32.GetWindowThreadProcessId(handle, out processId);
             if (processId != 0)
             {
-                Process p = Process.GetProcessById((int)processId);
-                icon = GetSmallIcon(p.MainModule.FileName);
+                using (Process p = Process.GetProcessById((int)processId))
+                    icon = GetSmallIcon(p.MainModule.FileName);
             }
 
             return icon;
@@ -49,6 +49,8 @@ namespace NKnobMan
             var shinfo = new SHFILEINFO();
             var result = Win32.SHGetFileInfo(fileName, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo),
                 Win32.SHGFI_ICON | flags);
+            if (result == IntPtr.Zero)
+                return null;
             Icon smallIcon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
             Win32.DestroyIcon(shinfo.hIcon);
             return smallIcon;

@@ -143,6 +143,7 @@ namespace NKnobMan
             {
                 NativeSetText("KnobManCtl:GetCurrentLayer");
                 var id = int.Parse(NativeGetText());
+                RestoreKnobManTileBar();
                 foreach (var layer in _layers)
                     if (layer.Id == id)
                         return layer;
@@ -269,7 +270,7 @@ namespace NKnobMan
             var width = PrefsOutputSizeX;
             var height = PrefsOutputSizeY;
             var renderFrames = PrefsRenderFrames;
-            var renderFramesX = (int)Math.Sqrt(renderFrames * (double)height / width);
+            var renderFramesX = Math.Max(1, (int)Math.Sqrt(renderFrames * (double)height / width));
             int renderFramesYMin = 0, renderFramesYMax = 0;
             int renderFramesY;
             int quotient;
@@ -320,16 +321,16 @@ namespace NKnobMan
             RestoreKnobManTileBar();
             if (File.Exists(fileName))
             {
-                var fs = new FileStream(fileName, FileMode.Open);
+                using var fs = new FileStream(fileName, FileMode.Open);
                 var data = new Byte[fs.Length];
                 fs.Read(data, 0, (int)fs.Length);
                 fs.Close();
                 var ms = new MemoryStream(data, false);
-                var origBitmap = new Bitmap(ms);
+                using var origBitmap = new Bitmap(ms);
 
                 // Resize
                 var output = CalculateOptimizedExportRenderFramesSize();
-                var destBitmap = new Bitmap(output.TotalWidth, output.TotalHeight, origBitmap.PixelFormat);
+                using var destBitmap = new Bitmap(output.TotalWidth, output.TotalHeight, origBitmap.PixelFormat);
                 using (var g = Graphics.FromImage(destBitmap))
                 {
                     var left2Right = origBitmap.Width == output.RenderFrames * output.FrameSizeX;
@@ -423,6 +424,7 @@ namespace NKnobMan
                 }
                 else if (typeof(T) == typeof(Color))
                 {
+                    defaultValue = Color.Black;
                     var colorConverter = TypeDescriptor.GetConverter(typeof(Color));
                     var c = (Color)colorConverter.ConvertFrom(stringValue);
                     propertyValue = Color.FromArgb(255, c);

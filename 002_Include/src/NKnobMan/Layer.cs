@@ -103,8 +103,8 @@ namespace NKnobMan
             owner = this;
             var names = path.Split('/');
             for (var i = 0; i < names.Length - 1; i++)
-                owner = owner.GetType().GetProperty(names[i]).GetValue(owner, null);
-            var property = owner.GetType().GetProperty(names[names.Length - 1]);
+                owner = owner?.GetType().GetProperty(names[i])?.GetValue(owner, null);
+            var property = owner?.GetType().GetProperty(names[names.Length - 1]);
             if (property == null)
                 throw new ArgumentException("Unknown layer path", path);
             return property;
