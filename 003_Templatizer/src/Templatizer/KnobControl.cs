@@ -37,7 +37,7 @@ namespace NKnobMan.Templatizer
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			SolidBrush brush = new SolidBrush(ForeColor);
+			using SolidBrush brush = new SolidBrush(ForeColor);
 			TemplateIteration iteration = null;
 			foreach (TemplateIteration item in _knobTemplate.Iterations)
 				if (item.Preview == testPreviewMouseEvent)

@@ -778,8 +778,9 @@ namespace NKnobMan.Templatizer
         private void panelPreviewGenerated_Paint(object sender, PaintEventArgs e)
         {
             Size controlSize = _knobTemplate.KnobSize;
-            SolidBrush brush = new SolidBrush(GetForeColorHighlight(previewBackColor));
-            e.Graphics.FillRectangle(new SolidBrush(previewBackColor), panelPreviewGenerated.ClientRectangle);
+            using SolidBrush brush = new SolidBrush(GetForeColorHighlight(previewBackColor));
+            using (SolidBrush backBrush = new SolidBrush(previewBackColor))
+                e.Graphics.FillRectangle(backBrush, panelPreviewGenerated.ClientRectangle);
             if (radioButtonPreview.Checked)
             {
 
