@@ -51,9 +51,9 @@ namespace NKnobMan
                 Win32.SHGFI_ICON | flags);
             if (result == IntPtr.Zero)
                 return null;
-            Icon smallIcon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+            Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
             Win32.DestroyIcon(shinfo.hIcon);
-            return smallIcon;
+            return icon;
         }
 
         [Flags]

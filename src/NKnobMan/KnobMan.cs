@@ -143,7 +143,7 @@ namespace NKnobMan
             {
                 NativeSetText("KnobManCtl:GetCurrentLayer");
                 var id = int.Parse(NativeGetText());
-                RestoreKnobManTileBar();
+                RestoreKnobManTitleBar();
                 foreach (var layer in _layers)
                     if (layer.Id == id)
                         return layer;
@@ -171,7 +171,7 @@ namespace NKnobMan
                 _layers.Add(new Layer(this, i + 1));
         }
 
-        private void RestoreKnobManTileBar()
+        private void RestoreKnobManTitleBar()
         {
             if (!string.IsNullOrEmpty(_savedKnobManTitleBar))
                 Win32.SetWindowText(Handle, _savedKnobManTitleBar);
@@ -312,13 +312,13 @@ namespace NKnobMan
         public void ExportImage(string fileName)
         {
             NativeSetText("KnobManCtl:ExportImage " + fileName);
-            RestoreKnobManTileBar();
+            RestoreKnobManTitleBar();
         }
 
         public void ExportOptimizedImage(string fileName)
         {
             NativeSetText("KnobManCtl:ExportImage " + fileName);
-            RestoreKnobManTileBar();
+            RestoreKnobManTitleBar();
             if (File.Exists(fileName))
             {
                 using var fs = new FileStream(fileName, FileMode.Open);
@@ -514,7 +514,7 @@ namespace NKnobMan
                 _values.Remove(valueName);
                 _values.Add(valueName, value);
                 NativeSetText("KnobManCtl:SetValue " + valueName + "=" + value);
-                RestoreKnobManTileBar();
+                RestoreKnobManTitleBar();
             }
         }
 
@@ -529,7 +529,7 @@ namespace NKnobMan
                 NativeSetText(cmd);
                 result = NativeGetText();
                 Log.Verbose("Message WM_GETTEXT: {0} Value : [{1}]", cmd, result);
-                RestoreKnobManTileBar();
+                RestoreKnobManTitleBar();
                 _values.Add(valueName, result);
             }
 
