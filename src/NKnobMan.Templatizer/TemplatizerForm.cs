@@ -294,7 +294,7 @@ namespace NKnobMan.Templatizer
         private void dataGridViewTemplateIteration_SelectionChanged(object sender, EventArgs e)
         {
             bool selected = dataGridViewTemplateIteration.CurrentRow != null;
-            object templateOperationDataSource = typeof(TemplateOperation); ;
+            object templateOperationDataSource = typeof(TemplateOperation);
             if (selected && _knobTemplate.Iterations.Count > 0)
             {
                 int newIndex = dataGridViewTemplateIteration.CurrentRow.Index;
@@ -446,8 +446,8 @@ namespace NKnobMan.Templatizer
             e.Handled = false;
             if (e.KeyChar > 32)
             {
-                String foo = "" + e.KeyChar;
-                e.Handled = IsInvalidName(foo);
+                String character = "" + e.KeyChar;
+                e.Handled = IsInvalidName(character);
             }
         }
 
@@ -456,11 +456,11 @@ namespace NKnobMan.Templatizer
             if (e.ColumnIndex < 2 && e.RowIndex >= 0)
             {
                 LayerEnum layerEnum = (LayerEnum)dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[0].Value;
-                string xpath = (string)dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[1].Value;
-                if (layerEnum != 0 && !String.IsNullOrEmpty(xpath) && !Equals(dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[e.ColumnIndex].Value, dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag))
+                string path = (string)dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[1].Value;
+                if (layerEnum != 0 && !String.IsNullOrEmpty(path) && !Equals(dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[e.ColumnIndex].Value, dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag))
                 {
                     int layerIndex = (int)layerEnum - 1;
-                    string value = KnobMan.Layers[layerIndex].GetValueFromPath(xpath);
+                    string value = KnobMan.Layers[layerIndex].GetValueFromPath(path);
                     dataGridViewTemplateOperation.Rows[e.RowIndex].Cells[2].Value = value;
                 }
             }
@@ -489,17 +489,17 @@ namespace NKnobMan.Templatizer
         {
             DataGridViewRow rowToDelete = dataGridViewTemplateIteration.CurrentRow;
 
-            bool cancel = true;
+            bool delete = true;
             if (rowToDelete != null && rowToDelete.Index < _knobTemplate.Iterations.Count)
             {
                 if (_knobTemplate.Iterations[rowToDelete.Index].Operations.Count > 0)
                 {
                     if (MessageBox.Show(this, "Are you sure?", "Delete row?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                     {
-                        cancel = false;
+                        delete = false;
                     }
                 }
-                if (cancel)
+                if (delete)
                 {
                     dataGridViewTemplateIteration.CurrentCell = null;
                     templateIterationBindingSource.RemoveAt(rowToDelete.Index);
@@ -728,11 +728,9 @@ namespace NKnobMan.Templatizer
             nbPreview = NKnobMan.KnobMan.Default.PrefsPreviewFrames;
             int width = _knobTemplate.Iterations.Count * (controlSize.Width + spaceBetween);
             int height = nbPreview * (controlSize.Height + spaceBetween);
-            int totalWidth = width;
-            if (totalWidth < panelPreviewContainer.ClientSize.Width)
+            if (width < panelPreviewContainer.ClientSize.Width)
                 width = panelPreviewContainer.ClientSize.Width;
-            int totalHeight = height;
-            if (totalHeight < panelPreviewContainer.ClientSize.Height)
+            if (height < panelPreviewContainer.ClientSize.Height)
                 height = panelPreviewContainer.ClientSize.Height;
             panelPreviewGenerated.Size = new Size(width, height);
             panelPreviewGenerated.Refresh();
@@ -787,7 +785,7 @@ namespace NKnobMan.Templatizer
                 for (int row = 0; row < nbPreview; row++)
                 {
                     Point position = new Point(controlSize.Width / 2 + spaceBetween, controlSize.Height / 2 + (spaceBetween * 2) + row * (controlSize.Height + (spaceBetween / 2)));
-                    double step = (double)row / (double)(nbPreview - 1);
+                    double step = (double)row / (nbPreview - 1);
 
                     foreach (TemplateIteration templateIteration in _knobTemplate.Iterations)
                     {
